@@ -10,6 +10,8 @@ using Xunit;
 public static class Play
 {
     public static readonly string[] itsKeys = { "Up", "Right", "Down", "Left" };
+    public static readonly int[] itsOffsetX = { 0, 1, 0, -1 };
+    public static readonly int[] itsOffsetY = { 1, 0, -1, 0 };
 
     public static string NewDataPath()
     {
@@ -68,8 +70,6 @@ public static class Play
     //(0,19)에서 열린 link를 따라 닿는 칸마다 (이전 칸, 방향)
     public static Dictionary<(int, int), (int, int, int)> Walk(MazeCellController[,] theCells)
     {
-        int[] theOffsetX = { 0, 1, 0, -1 };
-        int[] theOffsetY = { 1, 0, -1, 0 };
         Dictionary<(int, int), (int, int, int)> theFrom = new Dictionary<(int, int), (int, int, int)> { [(0, 19)] = (0, 19, -1) };
         Queue<(int, int)> theQueue = new Queue<(int, int)>();
         theQueue.Enqueue((0, 19));
@@ -78,7 +78,7 @@ public static class Play
             (int x, int y) = theQueue.Dequeue();
             for (int d = 0; d < 4; d++)
             {
-                (int, int) theNext = (x + theOffsetX[d], y + theOffsetY[d]);
+                (int, int) theNext = (x + itsOffsetX[d], y + itsOffsetY[d]);
                 if (theCells[x, y].TestLink(d) && theFrom.TryAdd(theNext, (x, y, d)))
                 {
                     theQueue.Enqueue(theNext);

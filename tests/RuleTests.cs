@@ -8,8 +8,6 @@ public class RuleTests
     public void TheMazeJoinsAll400CellsWith399Links()
     {
         MazeCellController[,] theCells = Play.Cells(Play.Started());
-        int[] theOffsetX = { 0, 1, 0, -1 };
-        int[] theOffsetY = { 1, 0, -1, 0 };
         int theLinks = 0;
         for (int x = 0; x < 20; x++)
         {
@@ -20,7 +18,7 @@ public class RuleTests
                     if (theCells[x, y].TestLink(d))
                     {
                         theLinks++;
-                        Assert.True(theCells[x + theOffsetX[d], y + theOffsetY[d]].TestLink((d + 2) % 4));
+                        Assert.True(theCells[x + Play.itsOffsetX[d], y + Play.itsOffsetY[d]].TestLink((d + 2) % 4));
                     }
                 }
             }
