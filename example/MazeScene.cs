@@ -219,13 +219,10 @@ public class MazeScene
         Image[] theDigits = new Image[5];
         for (int i = 0; i < 5; i++)
         {
-            theDigits[i] = new GameObject("Digit" + (i + 1)).AddComponent<Image>();
-            theDigits[i].transform.parent = theObject.transform;
+            theDigits[i] = Make("Digit" + (i + 1), theObject).AddComponent<Image>();
             theDigits[i].enabled = false;
         }
-        Image theDot = new GameObject("Dot").AddComponent<Image>();
-        theDot.transform.parent = theObject.transform;
-        theDot.enabled = false;
+        Make("Dot", theObject).AddComponent<Image>().enabled = false;
         NumberDisplay theDisplay = theObject.AddComponent<NumberDisplay>();
         Set(theDisplay, "itsDigitImage", theDigits);
         return theDisplay;
@@ -281,21 +278,19 @@ public class MazeScene
                 for (int i = 1; i < theWords.Length; i++) { Input.Release(theWords[i]); }
                 break;
             case "click":
+            case "slide":
                 Input.mousePosition = this[theWords[1]].transform.position;
                 Input.Press("mouse0");
                 Run(itsFrameTime);
-                Input.Release("mouse0");
-                break;
-            case "slide":
-                Slider theSlider = this[theWords[1]].GetComponent<Slider>();
-                Input.mousePosition = theSlider.transform.position;
-                Input.Press("mouse0");
-                Run(itsFrameTime);
-                if (theSlider.interactable && theSlider.gameObject.activeInHierarchy)
+                if (theWords[0] == "slide")
                 {
-                    theSlider.value = float.Parse(theWords[2], CultureInfo.InvariantCulture);
+                    Slider theSlider = this[theWords[1]].GetComponent<Slider>();
+                    if (theSlider.interactable && theSlider.gameObject.activeInHierarchy)
+                    {
+                        theSlider.value = float.Parse(theWords[2], CultureInfo.InvariantCulture);
+                    }
+                    Run(0.1f);
                 }
-                Run(0.1f);
                 Input.Release("mouse0");
                 break;
             case "wait":
