@@ -21,8 +21,8 @@ public class MazeManager : MonoBehaviour
     enumMazePhase itsPhase;
 
     int itsCurrentCell;
-    int itsStepCount1;
-    int itsStepCount2;
+    int itsStepCount;
+    int itsRevisitCount;
 
     Action itsGoalSignal;
 
@@ -71,8 +71,8 @@ public class MazeManager : MonoBehaviour
 
     IEnumerator StartMazeSequence()
     {
-        itsStepCount1 = 0;
-        itsStepCount2 = 0;
+        itsStepCount = 0;
+        itsRevisitCount = 0;
         itsTimer.TimerReset();
 
         itsMazeRunner.ReplaceRunner();
@@ -245,9 +245,9 @@ public class MazeManager : MonoBehaviour
     {
         SetVisible(itsCurrentCell, itsCurrentCell);
 
-        itsStepCount1 += 1;
+        itsStepCount += 1;
 
-        if (itsMazeCell[itsCurrentCell].SetPass()) { itsStepCount2 += 1; } 
+        if (itsMazeCell[itsCurrentCell].SetPass()) { itsRevisitCount += 1; } 
 
         if ((itsCurrentCell == 19) && (itsPhase == enumMazePhase.RUN))
         {
@@ -265,7 +265,7 @@ public class MazeManager : MonoBehaviour
         itsGoalSignal();
     }
 
-    void SetVisible(int thePosition1, int thePosition2)
+    void SetVisible(int theCurrentCell, int theOldCell)
     {
         int[] theNeighbourOffset = { 20, 1, -20, -1 };
 
@@ -282,18 +282,18 @@ public class MazeManager : MonoBehaviour
         
         for (int i = 0; i < 400; i++)
         {
-            itsMazeCell[i].SetVisible((i == thePosition1) || (i == thePosition2));
+            itsMazeCell[i].SetVisible((i == theCurrentCell) || (i == theOldCell));
         }
 
         for (int i = 0; i < 4; i++)
         {
-            if (itsMazeCell[thePosition1].TestLink(i))
+            if (itsMazeCell[theCurrentCell].TestLink(i))
             {
-                SetVisibleSub(thePosition1 + theNeighbourOffset[i], i, 6);
+                SetVisibleSub(theCurrentCell + theNeighbourOffset[i], i, 6);
             }
-            if (itsMazeCell[thePosition2].TestLink(i))
+            if (itsMazeCell[theOldCell].TestLink(i))
             {
-                SetVisibleSub(thePosition2 + theNeighbourOffset[i], i, 6);
+                SetVisibleSub(theOldCell + theNeighbourOffset[i], i, 6);
             }
         }
     }
