@@ -59,13 +59,13 @@ public class HelpManager : MonoBehaviour
         theWhiteTexture = AlphaTextureUtil.MakeWhiteTexture(itsAlphaTexture);
 
         //각 페이지별 그림
-        for (int row = 0; row < 2; row++)
+        for (int col = 0; col < 2; col++)
         {
-            for (int col = 0; col < 2; col++)
+            for (int row = 0; row < 2; row++)
             {
-                int pageIndex = col * 2 + row;
+                int pageIndex = row * 2 + col;
 
-                theRect = new Rect(row * 512, 554 - (col * 470), 512, 470);
+                theRect = new Rect(col * 512, 554 - (row * 470), 512, 470);
                 itsHelpContents[pageIndex] = Sprite.Create(theWhiteTexture, theRect, theTileCenter, thePixelUnit,
                                                             0u, theMeshType);
             }
