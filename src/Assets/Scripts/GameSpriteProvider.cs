@@ -10,7 +10,7 @@ public class GameSpriteProvider : MonoBehaviour
 
     void Awake()
     {
-        Texture2D theCorrectTexture = AlphaTextureUtil.MakeWhiteTexture(itsAlphaTexture);
+        Texture2D theWhiteTexture = AlphaTextureUtil.MakeWhiteTexture(itsAlphaTexture);
 
         Vector2 thePivot = new Vector2(0.5f, 0.5f);
         float thePixelPerUnit = 48;
@@ -27,7 +27,7 @@ public class GameSpriteProvider : MonoBehaviour
                 theRect.x = 2 + (x * 50);
                 itsCell[(y * 4) + x] = Sprite.Create
                     (
-                        theCorrectTexture, theRect, thePivot, thePixelPerUnit, theExtrudeEdges, theMeshType
+                        theWhiteTexture, theRect, thePivot, thePixelPerUnit, theExtrudeEdges, theMeshType
                     );
             }
         }
@@ -36,7 +36,7 @@ public class GameSpriteProvider : MonoBehaviour
         theRect.y = 2;
         itsRunner = Sprite.Create
             (
-                theCorrectTexture, theRect, thePivot, thePixelPerUnit, theExtrudeEdges, theMeshType
+                theWhiteTexture, theRect, thePivot, thePixelPerUnit, theExtrudeEdges, theMeshType
             );
     }
 
