@@ -54,10 +54,7 @@ public class GameMasterController : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetButton("void"))
-        
-
-        { return; }
+        if (Input.GetButton("void")) { return; }
         if (Input.GetButtonDown("Submit"))
         {
             if (itsPhase == enumGamePhase.GOAL || itsPhase == enumGamePhase.READY)
