@@ -201,8 +201,7 @@ public class GlobalFader : MonoBehaviour
         while (theRate < 1f)
         {
             theRate += itsFadeSpeed * Time.deltaTime;
-            Color theCurrentColor = Color.Lerp(theStartColor, itsFadeColor, theRate);
-            itsImage.color = theCurrentColor;
+            itsImage.color = Color.Lerp(theStartColor, itsFadeColor, theRate);
 
             yield return null;
         }
